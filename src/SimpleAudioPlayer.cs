@@ -186,6 +186,8 @@ namespace MultiPlayer
             // from the current position.
             if (MyMedia != null && mfilecanuse)
             {
+                timer.Tick -= new EventHandler(timer_Tick);
+                timer.Tick -= new EventHandler(timer_Tick1);
                 if (StartTime > 0 && PlayLenth >0 )
                 {
                     

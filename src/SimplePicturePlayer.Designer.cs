@@ -6,6 +6,10 @@ namespace MultiPlayer
 
         protected override void Dispose(bool disposing)
         {
+            if (disposing)
+            {
+                ReleaseResource();
+            }
             if (disposing && (components != null))
             {
                 components.Dispose();

@@ -16,6 +16,7 @@ namespace MultiPlayer
         {
             base.SetMediaFile();
             // Image.FromFile keeps the file locked until the image is disposed.
+            ReleaseResource();
             picMain.Image = Image.FromFile(_mediaFile);
             
             ReLocate();
@@ -50,6 +51,11 @@ namespace MultiPlayer
 
         private void ReleaseResource()
         {
+            if (picMain.Image != null)
+            {
+                picMain.Image.Dispose();
+                picMain.Image = null;
+            }
         }
 
         private void SimplePicturePlayer_Resize(object sender, EventArgs e)

@@ -108,12 +108,17 @@ namespace MultiPlayer
         protected void PaintTitle(Graphics g, TreeFormat format)
         {
             Rectangle rect = RectValid;
-            g.FillRectangle(new SolidBrush(format._backColor), rect);
-            g.DrawRectangle(new Pen(format._foreColor), rect.Left, rect.Top, rect.Width - 1, rect.Height - 1);
-            StringFormat center = new StringFormat();
-            center.Alignment = StringAlignment.Center;
-            center.LineAlignment = StringAlignment.Center;
-            g.DrawString(Title, format._font, new SolidBrush(format._foreColor), rect, center);
+            using (SolidBrush back = new SolidBrush(format._backColor))
+            using (Pen pen = new Pen(format._foreColor))
+            using (SolidBrush fore = new SolidBrush(format._foreColor))
+            using (StringFormat center = new StringFormat())
+            {
+                g.FillRectangle(back, rect);
+                g.DrawRectangle(pen, rect.Left, rect.Top, rect.Width - 1, rect.Height - 1);
+                center.Alignment = StringAlignment.Center;
+                center.LineAlignment = StringAlignment.Center;
+                g.DrawString(Title, format._font, fore, rect, center);
+            }
         }
     }
 }

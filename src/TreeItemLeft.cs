@@ -102,15 +102,17 @@ namespace MultiPlayer
             // A corner mark at the top right shows that the node carries text.
             if ((Text != null && Text!= "") && paint)
             {
-                g.DrawLine(new Pen(format._foreColor),
+                Pen pen = new Pen(format._foreColor);
+                g.DrawLine(pen,
                     RectValid.Right - 6, RectValid.Top,
                     RectValid.Right - 3, RectValid.Top + 3);
-                g.DrawLine(new Pen(format._foreColor),
+                g.DrawLine(pen,
                     RectValid.Right - 6, RectValid.Top,
                     RectValid.Right, RectValid.Top);
-                g.DrawLine(new Pen(format._foreColor),
+                g.DrawLine(pen,
                     RectValid.Right - 3, RectValid.Top + 3,
                     RectValid.Right, RectValid.Top);
+                pen.Dispose();
             }
 
             // A leaf gets no expander mark and no brace.
@@ -120,25 +122,31 @@ namespace MultiPlayer
             }
             if (paint)
             {
-                g.DrawLine(new Pen(format._foreColor),
+                Pen pen = new Pen(format._foreColor);
+                g.DrawLine(pen,
                     RectValid.Right - 5, RectValid.Bottom - 2,
                     RectValid.Right - 2, RectValid.Bottom - 2);
-                g.DrawLine(new Pen(format._foreColor),
+                g.DrawLine(pen,
                     RectValid.Right - 2, RectValid.Bottom - 2,
                     RectValid.Right - 2, RectValid.Bottom - 5);
+                pen.Dispose();
             }
             // When collapsed and painting, children are skipped and their RectValid is not
             // refreshed. A layout pass (paint false) still reaches them.
             if (!_openSub && paint)
             {
-                g.DrawLine(new Pen(format._foreColor),
+                Pen pen = new Pen(format._foreColor);
+                g.DrawLine(pen,
                     RectValid.Right - 2, RectValid.Bottom - 2,
                     RectValid.Right - 4, RectValid.Bottom - 4);
+                pen.Dispose();
                 return;
             }
             if (paint)
             {
-                PaintBrace(g, new Pen(Color.DarkBlue), left + SizeSelf.Width + TreeFormat.X_RESERVED, top);
+                Pen pen = new Pen(Color.DarkBlue);
+                PaintBrace(g, pen, left + SizeSelf.Width + TreeFormat.X_RESERVED, top);
+                pen.Dispose();
             }
 
             // Children start X_SPACE to the right of this box. The brace sits X_RESERVED into that

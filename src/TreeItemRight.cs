@@ -79,6 +79,7 @@ namespace MultiPlayer
                         refX + TreeFormat.X_HALF * 2 - 4, middle + 2);
                 }
             }
+            pen.Dispose();
             
             TreeFormat format = GetFormat();
             // The box sits X_SPACE right of refX, centred on the midpoint. With no sub items the
@@ -88,12 +89,14 @@ namespace MultiPlayer
             if (paint)
             {
                 PaintTitle(g, format);
-                g.DrawLine(new Pen(format._foreColor),
+                Pen forePen = new Pen(format._foreColor);
+                g.DrawLine(forePen,
                     RectValid.Left + 4, RectValid.Top + 1,
                     RectValid.Left + 1, RectValid.Top + 1);
-                g.DrawLine(new Pen(format._foreColor),
+                g.DrawLine(forePen,
                     RectValid.Left + 1, RectValid.Top + 1,
                     RectValid.Left + 1, RectValid.Top + 4);
+                forePen.Dispose();
             }
         }
 
@@ -119,7 +122,7 @@ namespace MultiPlayer
 
         internal bool ClickIt(Point point, ref string text, ref string key)
         {
-            if (!RectValid.Contains(point))
+            if (!OpenMe || !RectValid.Contains(point))
             {
                 return false;
             }
@@ -129,11 +132,11 @@ namespace MultiPlayer
         }
 
         /// <summary>
-        /// Only a node with text or a key can open.
+        /// Only a shown node with text or a key can open.
         /// </summary>
         internal bool CouldOpen(Point point)
         {
-            if (RectValid.Contains(point))
+            if (OpenMe && RectValid.Contains(point))
             {
                 if ((Text != null && !Text.Equals(""))
                     || (SelectKey != null && !SelectKey.Equals("")))

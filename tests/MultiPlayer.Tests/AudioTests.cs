@@ -86,6 +86,11 @@ namespace MultiPlayer.Tests
                 TestUtil.PumpUntil(() => player.MyMedia.State != StateFlags.Running, 3000);
                 Assert.Equal(StateFlags.Stopped, player.MyMedia.State);
                 Assert.Equal("waiting", player.Type);
+
+                // A later normal play is not cut short by the range's stop.
+                player.Play(0, 0);
+                TestUtil.PumpUntil(() => player.MyMedia.State != StateFlags.Running, 1300);
+                Assert.Equal(StateFlags.Running, player.MyMedia.State);
             }
         }
 

@@ -115,6 +115,11 @@ namespace MultiPlayer.Tests
             Assert.False(_classic.OpenMe);
             Assert.False(Sub(_classic, 1).OpenMe);
             Assert.Equal(Rectangle.Empty, Sub(_classic, 1).RectValid);
+            // The hidden right item no longer catches clicks at its old place.
+            Click(_favourites);
+            Assert.Equal("All music", text.Text);
+            TestUtil.Mouse(_picture, "OnMouseMove", TestUtil.Centre(_favourites.RectValid));
+            Assert.Equal(Cursors.Default, _picture.Cursor);
             Click(_root);
             Assert.True(_classic.OpenMe);
             Assert.False(Sub(_classic, 1).OpenMe);
