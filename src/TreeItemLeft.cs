@@ -14,7 +14,7 @@ namespace MultiPlayer
         public List<TreeItemRight> ItemRights
         {
             get { return _itemRights; }
-            set { _itemRights = value; ; }
+            set { _itemRights = value; }
         }
         private List<TreeItemRight> _itemRights = null;
 
@@ -49,7 +49,7 @@ namespace MultiPlayer
         public Size SizeWithSub
         {
             get { return _sizeWithSub; }
-            set { _sizeWithSub = value; ; }
+            set { _sizeWithSub = value; }
         }
         private Size _sizeWithSub;
 
@@ -59,8 +59,8 @@ namespace MultiPlayer
         /// </summary>
         public void CalcSize(Graphics g)
         {
-            float height = 0;
-            float width = 0;
+            int height = 0;
+            int width = 0;
             foreach (TreeItemLeft item in _subItems)
             {
                 item.CalcSize(g);
@@ -80,7 +80,7 @@ namespace MultiPlayer
 
             // Height is the taller of the child stack and this node's own box. All children count,
             // whether expanded or not.
-            SizeWithSub = new Size((int)width + TreeFormat.X_SPACE + SizeSelf.Width, Math.Max((int)height, SizeSelf.Height));
+            SizeWithSub = new Size(width + TreeFormat.X_SPACE + SizeSelf.Width, Math.Max(height, SizeSelf.Height));
         }
 
         /// <summary>
@@ -151,11 +151,11 @@ namespace MultiPlayer
 
             // Children start X_SPACE to the right of this box. The brace sits X_RESERVED into that
             // gap.
-            float subLeft = left + SizeSelf.Width + TreeFormat.X_SPACE;
-            float subTop = top;
+            int subLeft = left + SizeSelf.Width + TreeFormat.X_SPACE;
+            int subTop = top;
             foreach (TreeItemLeft item in _subItems)
             {
-                item.PaintIt(g, (int)subLeft, (int)subTop, paint);
+                item.PaintIt(g, subLeft, subTop, paint);
                 // Advances by the same height and gap that CalcSize summed, so children land where
                 // their sizes were reserved.
                 subTop += item._sizeWithSub.Height + TreeFormat.Y_SPACE;
@@ -171,10 +171,8 @@ namespace MultiPlayer
         /// </summary>
         private void PaintBrace(Graphics g, Pen pen, int left, int top)
         {
-            float top1 = 0;
-            float top2 = 0;
-            top1 = ((TreeItemLeft)_subItems[0])._sizeWithSub.Height / 2;
-            top2 = ((TreeItemLeft)_subItems[_subItems.Count - 1])._sizeWithSub.Height / 2;
+            float top1 = ((TreeItemLeft)_subItems[0])._sizeWithSub.Height / 2;
+            float top2 = ((TreeItemLeft)_subItems[_subItems.Count - 1])._sizeWithSub.Height / 2;
             if (_subItems.Count == 1)
             {
                 g.DrawLine(pen, left, top + top1, left + 6, top + top1);
@@ -198,8 +196,7 @@ namespace MultiPlayer
         /// </summary>
         public bool ClickIt(Point point, ref string text, ref string key)
         {
-            Rectangle rect = RectValid;
-            if (!rect.Contains(point))
+            if (!RectValid.Contains(point))
             {
                 foreach (TreeItemBase item in _subItems)
                 {

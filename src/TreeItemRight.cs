@@ -38,17 +38,17 @@ namespace MultiPlayer
                 }
                 // refX is the rightmost sub item edge. refY1 and refY2 are the highest and lowest
                 // sub item centres. -1 marks "not yet set".
-                if (refX < 0f || refX < item.RectValid.Right)
+                if (refX < 0 || refX < item.RectValid.Right)
                 {
                     refX = item.RectValid.Right;
                 }
 
                 int itemMiddle = item.RectValid.Top + item.RectValid.Height / 2;
-                if (refY1 < 0f || refY1 > itemMiddle)
+                if (refY1 < 0 || refY1 > itemMiddle)
                 {
                     refY1 = itemMiddle;
                 }
-                if (refY2 < 0f || refY2 < itemMiddle)
+                if (refY2 < 0 || refY2 < itemMiddle)
                 {
                     refY2 = itemMiddle;
                 }
@@ -70,7 +70,7 @@ namespace MultiPlayer
                 g.DrawLine(pen, refX + TreeFormat.X_HALF, refY1, refX + TreeFormat.X_HALF, refY2);
                 {
                     // Centres at 40 and 100 give the arrow and box centre 70.
-                    int middle = (int)(refY1 + refY2) / 2;
+                    int middle = (refY1 + refY2) / 2;
                     g.DrawLine(pen, refX + TreeFormat.X_HALF, middle,
                         refX + TreeFormat.X_HALF * 2, middle);
                     g.DrawLine(pen, refX + TreeFormat.X_HALF * 2 - 1, middle,
@@ -84,7 +84,7 @@ namespace MultiPlayer
             TreeFormat format = GetFormat();
             // The box sits X_SPACE right of refX, centred on the midpoint. With no sub items the
             // refs stay -1.
-            RectValid = new Rectangle((int)refX + TreeFormat.X_SPACE, (refY1 + refY2) / 2 - SizeSelf.Height / 2, SizeSelf.Width, SizeSelf.Height);
+            RectValid = new Rectangle(refX + TreeFormat.X_SPACE, (refY1 + refY2) / 2 - SizeSelf.Height / 2, SizeSelf.Width, SizeSelf.Height);
 
             if (paint)
             {
