@@ -187,7 +187,7 @@ namespace MultiPlayer
             if (MyMedia != null && mfilecanuse)
             {
                 timer.Tick -= new EventHandler(timer_Tick);
-                timer.Tick -= new EventHandler(timer_Tick1);
+                timer.Tick -= new EventHandler(timer_TickRangeEnd);
                 if (StartTime > 0 && PlayLenth >0 )
                 {
                     
@@ -198,7 +198,7 @@ namespace MultiPlayer
                     // playback after 5 s.
                     timer.Interval = PlayLenth;
                     timer.Start();
-                    timer.Tick += new EventHandler(timer_Tick1);
+                    timer.Tick += new EventHandler(timer_TickRangeEnd);
                 }
                 else
                 {
@@ -229,7 +229,7 @@ namespace MultiPlayer
         /// </summary>
         /// <param name="sender"></param>
         /// <param name="e"></param>
-        void timer_Tick1(object sender, EventArgs e)
+        void timer_TickRangeEnd(object sender, EventArgs e)
         {
             
             // A failing Stop is swallowed, so the state still returns to waiting.

@@ -342,7 +342,7 @@ namespace MultiPlayer
             foreach (TreeItemRight item in _itemRights)
             {
                 pool.Clear();
-                PaintRightPaintIt2(g, paint, item);
+                PaintRightTree(g, paint, item);
             }
         }
 
@@ -351,7 +351,7 @@ namespace MultiPlayer
         /// 对右侧子树进行布局
         /// </summary>
         /// <param name="right"></param>
-        private void PaintRightPaintIt2(Graphics g, bool paint, TreeItemRight right)
+        private void PaintRightTree(Graphics g, bool paint, TreeItemRight right)
         {
             if (right == null)
             {
@@ -371,11 +371,11 @@ namespace MultiPlayer
                         continue;
                     }
                     // Post-order: nested right items are positioned before this one, because
-                    // PaintIt2 reads its sub items' RectValid.
-                    PaintRightPaintIt2(g, paint, (TreeItemRight)item);
+                    // TreeItemRight.PaintIt reads its sub items' RectValid.
+                    PaintRightTree(g, paint, (TreeItemRight)item);
                 }
             }
-            right.PaintIt2(g, paint);
+            right.PaintIt(g, paint);
             pool.Add(right);
         }
         /// <summary>

@@ -23,7 +23,7 @@ namespace MultiPlayer
         /// Position comes entirely from the sub items' RectValid, so they must be laid out first.
         /// When painting, one hidden sub item hides this node and leaves RectValid unchanged.
         /// </summary>
-        public void PaintIt2(Graphics g, bool paint)
+        public void PaintIt(Graphics g, bool paint)
         {
             //没有参数传入，绘制图形中的参考值
             int refX = -1, refY1 = -1, refY2 = -1;
